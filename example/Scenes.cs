@@ -1,0 +1,59 @@
+// The host's scenes, built in code as Unity would load them: the objects that the scripts look up by
+// name, and the fields that Unity's inspector would set.
+using System.Linq;
+using UnityEngine;
+
+public static class Scenes {
+	public static void Register() {
+		Engine.scenes["starter"] = () => Obj("starter").AddComponent<starter>();
+		Engine.scenes["mainmenu"] = MainMenu;
+		Engine.scenes["levelselection"] = LevelSelection;
+	}
+
+	static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0) {
+		GameObject g = new GameObject(name);
+		g.transform.SetParent(parent?.transform);
+		g.transform.localPosition = new Vector3(x, y, z);
+		return g;
+	}
+
+	static ObserverCollider Button(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0) {
+		GameObject g = Obj(name, parent, x, y, z);
+		g.AddComponent<Collider>();
+		return g.AddComponent<ObserverCollider>();
+	}
+
+
+	static GameObject Hidden(string name) {
+		GameObject g = Obj(name);
+		g.SetActiveRecursively(false);
+		return g;
+	}
+
+	static void Sounds(GameObject parent, params string[] names) {
+		foreach (string name in names) Obj(name, parent).AddComponent<AudioSource>();
+	}
+
+	// Buttons above the screen drop in; the sound and info icons start at no size and grow.
+	static void MainMenu() {
+		Sounds(Obj("sounds"), "buttonclick", "vroom", "slick");
+		Sounds(null, "bgsound");
+		GameObject buttons = Obj("menubuttons");
+		ObserverCollider[] colliders = new[] { "btnPlay", "btnMoreGames", "btnExit" }.Select(n => Button(n, buttons, 0, 10)).ToArray();
+		foreach (ObserverCollider b in colliders) b.gameObject.AddComponent<exSpriteFont>();
+		ObserverCollider sound = Button("btnsound", buttons, 8, -9), info = Button("btnInfo", buttons, -8, -9);
+		sound.gameObject.AddComponent<Renderer>();
+		sound.transform.localScale = info.transform.localScale = new Vector3();
+		Obj("gameTitle", null, -20, 4);
+		Obj("mainbg", null, 0, 0, 10);
+		Obj("lightflare", null, -5.87f, 4);
+		mainmenu menu = Obj("mainmenu").AddComponent<mainmenu>();
+		menu.allColliders = colliders.Concat(new[] { sound, info, Button("credits", null, 0, 0, 5) }).ToArray();
+		menu.goLoading = Hidden("loading");
+	}
+
+	static void LevelSelection() {
+		levelselection levels = Obj("levelselection").AddComponent<levelselection>();
+		levels.allColliders = Enumerable.Range(1, 16).Select(i => Button("level" + i, null, (i - 1) % 4 * 3 - 4.5f, 3 - (i - 1) / 4 * 2)).ToArray();
+	}
+}
