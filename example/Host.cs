@@ -73,7 +73,7 @@ public static class Host {
 
 	static string Part(Component c) => c switch {
 		TextMesh m => $", text \"{m.text}\"",
-		Renderer r => $", material {r.material?.name} offset {r.material?.mainTextureOffset}",
+		Renderer { material: Material m } => $", material {m.name} offset {m.mainTextureOffset}",
 		Light l => $", light {l.intensity:0.##}",
 		AudioSource a => a.isPlaying ? ", playing" : "",
 		Animation a => $", clip {a.clip}",

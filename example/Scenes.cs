@@ -8,6 +8,9 @@ public static class Scenes {
 		Engine.scenes["starter"] = () => Obj("starter").AddComponent<starter>();
 		Engine.scenes["mainmenu"] = MainMenu;
 		Engine.scenes["levelselection"] = LevelSelection;
+		Engine.scenes["carselection"] = CarSelection;
+		Engine.scenes["loading"] = () => Obj("loading").AddComponent<loading>();
+		Engine.scenes["selection"] = () => Obj("selection").AddComponent<selection>();
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0) {
@@ -28,6 +31,10 @@ public static class Scenes {
 		GameObject g = Obj(name);
 		g.SetActiveRecursively(false);
 		return g;
+	}
+
+	static void Texts(GameObject parent, params string[] names) {
+		foreach (string name in names) Obj(name, parent).AddComponent<TextMesh>();
 	}
 
 	static void Sounds(GameObject parent, params string[] names) {
@@ -55,5 +62,33 @@ public static class Scenes {
 	static void LevelSelection() {
 		levelselection levels = Obj("levelselection").AddComponent<levelselection>();
 		levels.allColliders = Enumerable.Range(1, 16).Select(i => Button("level" + i, null, (i - 1) % 4 * 3 - 4.5f, 3 - (i - 1) / 4 * 2)).ToArray();
+	}
+
+	// Cars wait off to the right at 0.3 scale; the lock, unlock button and windows wait off-screen.
+	static void CarSelection() {
+		Texts(null, "totalpoints");
+		Sounds(Obj("sounds"), "buttonclick", "selection");
+		Obj("mainbg", null, 0, 0, 10);
+		GameObject btns = Obj("btns");
+		ObserverCollider[] buttons = new[] { "buttonback", "buttonnext", "buttonprev", "btnFreePoints" }.Select(n => Button(n, btns)).ToArray();
+		buttons[3].gameObject.AddComponent<Renderer>();
+		ObserverCollider[] cars = Enumerable.Range(0, 10).Select(i => Button("playercar0" + i, null, 25, 0, 9)).ToArray();
+		foreach (ObserverCollider car in cars) {
+			car.transform.localScale = new Vector3(0.3f, 0.3f, 1);
+			Texts(car.gameObject, "handlingvalue", "speedvalue", "unlockvalue");
+		}
+		Obj("lock", null, 0, 8, 5);
+		GameObject window = Obj("purchasewindow", null, 0, 11, 2), message = Obj("purchasemessage", null, 0, 11, 2);
+		Texts(window, "TotalPoints", "unlockvalue", "pointsafterunlock");
+		ObserverCollider ok = Button("btnok", window, -2, -2), cancel = Button("btncancel", window, 2, -2);
+		ok.gameObject.AddComponent<Renderer>();
+		cancel.gameObject.AddComponent<Renderer>();
+		GameObject camera = Obj("Main Camera", null, 0, 0, -10);
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		carselection screen = camera.AddComponent<carselection>();
+		screen.cars = cars.Select(c => c.gameObject).ToArray();
+		screen.allColliders = buttons.Concat(cars).Concat(new[] { Button("unlock", null, 0, -15, 5), ok, cancel, Button("messageok", message, 0, -2) }).ToArray();
+		screen.goLoading = Hidden("loading");
 	}
 }

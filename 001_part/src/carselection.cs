@@ -52,6 +52,7 @@ public class carselection : MonoBehaviour {
 	{
 		CommonFunctions.ShowFullScreenAd ("carselection");
 		CommonFunctions.getPlayerData ();
+		AdNetwork.onVideoResult = OnV4VCResult;
 
 		// initialize all necessary variables
 
