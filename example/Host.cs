@@ -67,6 +67,7 @@ public static class Host {
 	}
 
 	static string Turn(N.Quaternion q) {
+		if (q.X + q.Y + q.Z < 0) q = N.Quaternion.Negate(q);
 		float sin = MathF.Sqrt(Math.Max(0, 1 - q.W * q.W));
 		return sin < 1e-4f ? "" : $" turned {2 * MathF.Acos(Math.Clamp(q.W, -1, 1)) / Mathf.Deg2Rad:0.#} about ({q.X / sin:0.##}, {q.Y / sin:0.##}, {q.Z / sin:0.##})";
 	}

@@ -11,6 +11,7 @@ public static class Scenes {
 		Engine.scenes["carselection"] = CarSelection;
 		Engine.scenes["loading"] = () => Obj("loading").AddComponent<loading>();
 		Engine.scenes["selection"] = () => Obj("selection").AddComponent<selection>();
+		foreach (string race in new[] { "city", "jungle", "bridge", "snow", "dry" }) Engine.scenes[race] = Race;
 	}
 
 	static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0) {
@@ -90,5 +91,49 @@ public static class Scenes {
 		screen.cars = cars.Select(c => c.gameObject).ToArray();
 		screen.allColliders = buttons.Concat(cars).Concat(new[] { Button("unlock", null, 0, -15, 5), ok, cancel, Button("messageok", message, 0, -2) }).ToArray();
 		screen.goLoading = Hidden("loading");
+	}
+
+	// One layout for every race: the race runs along -z from startpoint to finishline. The player
+	// car's driving, the track building and the pause screen are not in these scripts, so the car
+	// stands still at the speed and state those classes would hold at the start.
+	static void Race() {
+		carscript.isGameOver = carscript.isLevelCleared = gameplayUI.isGamePaused = false;
+		carscript.carInitialSpeed = 5;
+		createtrack.cntEnvObjects = createtrack.totalTrafficVehicles = createtrack.cntRaodPatch = 1;
+		GameObject car = Obj("playercar");
+		Obj("wheelfront", car, 0, 0, -1).AddComponent<rotatewheel>().rotationSide = "forward";
+		Obj("wheelside", car, 1, 0, 0).AddComponent<rotatewheel>().rotationSide = "right";
+		Obj("startpoint");
+		Obj("finishline", null, 0, 0, -1000);
+		GameObject camera = Obj("Main Camera", null, 0, 5);
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		camera.AddComponent<Smoothfollow>();
+		GameObject traffic = Obj("trafficcar", null, 3, 0, -50), scenery = Obj("tree", null, -6, 0, 100);
+		traffic.tag = "carontrack_right";
+		scenery.tag = "envobjects";
+		foreach (GameObject g in new[] { traffic, scenery }) g.AddComponent<removeobjects>();
+		traffic.AddComponent<TrafficCar>();
+		Obj("roadpatch", null, 0, 0, 400).AddComponent<removetrack>();
+		Sounds(Obj("scenesounds"), "snd_thunder");
+		GameObject light = Obj("light", null, 0, 20);
+		light.AddComponent<Light>().intensity = 0.3f;
+		light.AddComponent<lightflicker>();
+		Obj("progress").AddComponent<progressbar>();
+		Obj("propeller", null, 5, 3, -30).AddComponent<propeller>();
+		Obj("pickup", null, 0, 1, -20).AddComponent<ZoomInZoomOut>();
+		GameObject surface = Obj("surface");
+		surface.AddComponent<Renderer>().material = new Material { name = "road" };
+		surface.AddComponent<ScrollUV>();
+		GameObject ninja = Obj("ninja", null, -3, 0, -10), sprite = Obj("sprite", null, 3, 0, -10), sparks = Obj("sparks", null, 3, 0, -10);
+		ninja.AddComponent<Animation>();
+		ninja.AddComponent<ninja>();
+		sprite.AddComponent<exSpriteAnimation>();
+		sprite.AddComponent<Player>().character = sprite.AddComponent<exSprite>();
+		sparks.AddComponent<SpAnimEventHandle>().fx = sparks.AddComponent<ParticleEmitter>();
+		GameObject effect = Obj("effect", null, 0, 2, -10), link = Obj("effectlink", null, 0, 2, -10);
+		link.AddComponent<EffectScriptSample>();
+		effect.AddComponent<NcDetachObject>().m_LinkGameObject = link;
+		Obj("inactiveeffect").AddComponent<NcDontActive>();
 	}
 }

@@ -9,10 +9,11 @@ public class removetrack : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Runs each frame while the patch is 300 units past the camera; the object itself is left
-		// in place.
+		// Once the patch is 300 units past the camera, the patch count is lowered and the patch
+		// removed.
 		if(transform.position.z >= Camera.main.transform.position.z + 300){
 			createtrack.cntRaodPatch--;
+			Destroy(gameObject);
 		}
 	}
 }
