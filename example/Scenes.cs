@@ -27,25 +27,28 @@ public static class Scenes {
 		return g.AddComponent<ObserverCollider>();
 	}
 
-
 	static GameObject Hidden(string name) {
 		GameObject g = Obj(name);
 		g.SetActiveRecursively(false);
 		return g;
 	}
 
-	static void Texts(GameObject parent, params string[] names) {
-		foreach (string name in names) Obj(name, parent).AddComponent<TextMesh>();
+	static GameObject MainCamera(float y, float z) {
+		GameObject camera = Obj("Main Camera", null, 0, y, z);
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		return camera;
 	}
 
-	static void Sounds(GameObject parent, params string[] names) {
-		foreach (string name in names) Obj(name, parent).AddComponent<AudioSource>();
+	// Objects of those names, each with a T.
+	static void Each<T>(GameObject parent, params string[] names) where T : Component, new() {
+		foreach (string name in names) Obj(name, parent).AddComponent<T>();
 	}
 
 	// Buttons above the screen drop in; the sound and info icons start at no size and grow.
 	static void MainMenu() {
-		Sounds(Obj("sounds"), "buttonclick", "vroom", "slick");
-		Sounds(null, "bgsound");
+		Each<AudioSource>(Obj("sounds"), "buttonclick", "vroom", "slick");
+		Each<AudioSource>(null, "bgsound");
 		GameObject buttons = Obj("menubuttons");
 		ObserverCollider[] colliders = new[] { "btnPlay", "btnMoreGames", "btnExit" }.Select(n => Button(n, buttons, 0, 10)).ToArray();
 		foreach (ObserverCollider b in colliders) b.gameObject.AddComponent<exSpriteFont>();
@@ -67,8 +70,8 @@ public static class Scenes {
 
 	// Cars wait off to the right at 0.3 scale; the lock, unlock button and windows wait off-screen.
 	static void CarSelection() {
-		Texts(null, "totalpoints");
-		Sounds(Obj("sounds"), "buttonclick", "selection");
+		Each<TextMesh>(null, "totalpoints");
+		Each<AudioSource>(Obj("sounds"), "buttonclick", "selection");
 		Obj("mainbg", null, 0, 0, 10);
 		GameObject btns = Obj("btns");
 		ObserverCollider[] buttons = new[] { "buttonback", "buttonnext", "buttonprev", "btnFreePoints" }.Select(n => Button(n, btns)).ToArray();
@@ -76,18 +79,15 @@ public static class Scenes {
 		ObserverCollider[] cars = Enumerable.Range(0, 10).Select(i => Button("playercar0" + i, null, 25, 0, 9)).ToArray();
 		foreach (ObserverCollider car in cars) {
 			car.transform.localScale = new Vector3(0.3f, 0.3f, 1);
-			Texts(car.gameObject, "handlingvalue", "speedvalue", "unlockvalue");
+			Each<TextMesh>(car.gameObject, "handlingvalue", "speedvalue", "unlockvalue");
 		}
 		Obj("lock", null, 0, 8, 5);
 		GameObject window = Obj("purchasewindow", null, 0, 11, 2), message = Obj("purchasemessage", null, 0, 11, 2);
-		Texts(window, "TotalPoints", "unlockvalue", "pointsafterunlock");
+		Each<TextMesh>(window, "TotalPoints", "unlockvalue", "pointsafterunlock");
 		ObserverCollider ok = Button("btnok", window, -2, -2), cancel = Button("btncancel", window, 2, -2);
 		ok.gameObject.AddComponent<Renderer>();
 		cancel.gameObject.AddComponent<Renderer>();
-		GameObject camera = Obj("Main Camera", null, 0, 0, -10);
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		carselection screen = camera.AddComponent<carselection>();
+		carselection screen = MainCamera(0, -10).AddComponent<carselection>();
 		screen.cars = cars.Select(c => c.gameObject).ToArray();
 		screen.allColliders = buttons.Concat(cars).Concat(new[] { Button("unlock", null, 0, -15, 5), ok, cancel, Button("messageok", message, 0, -2) }).ToArray();
 		screen.goLoading = Hidden("loading");
@@ -105,17 +105,14 @@ public static class Scenes {
 		Obj("wheelside", car, 1, 0, 0).AddComponent<rotatewheel>().rotationSide = "right";
 		Obj("startpoint");
 		Obj("finishline", null, 0, 0, -1000);
-		GameObject camera = Obj("Main Camera", null, 0, 5);
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		camera.AddComponent<Smoothfollow>();
+		MainCamera(5, 0).AddComponent<Smoothfollow>();
 		GameObject traffic = Obj("trafficcar", null, 3, 0, -50), scenery = Obj("tree", null, -6, 0, 100);
 		traffic.tag = "carontrack_right";
 		scenery.tag = "envobjects";
 		foreach (GameObject g in new[] { traffic, scenery }) g.AddComponent<removeobjects>();
 		traffic.AddComponent<TrafficCar>();
 		Obj("roadpatch", null, 0, 0, 400).AddComponent<removetrack>();
-		Sounds(Obj("scenesounds"), "snd_thunder");
+		Each<AudioSource>(Obj("scenesounds"), "snd_thunder");
 		GameObject light = Obj("light", null, 0, 20);
 		light.AddComponent<Light>().intensity = 0.3f;
 		light.AddComponent<lightflicker>();

@@ -167,21 +167,20 @@ namespace UnityEngine {
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => Engine.timers.Add(new Engine.Timer { owner = this, method = methodName, due = Time.time + time, rate = repeatRate });
 	}
 
-	public class Behaviour : Component { }
 	public class Collider : Component { }
-	public class Camera : Behaviour {
+	public class Camera : Component {
 		public static Camera main => Engine.objects.Where(g => g.activeInHierarchy && g.tag == "MainCamera").Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null);
 	}
-	public class Light : Behaviour { public float intensity = 1; }
+	public class Light : Component { public float intensity = 1; }
 	public class TextMesh : Component { public string text = ""; }
 	public class Material : Object { public Vector2 mainTextureOffset; }
 	public class Renderer : Component { public Material material; }
-	public class AudioSource : Behaviour {
+	public class AudioSource : Component {
 		public bool isPlaying { get; private set; }
 		public void Play() => isPlaying = true;
 	}
-	public class AudioListener : Behaviour { public static float volume = 1; }
-	public class Animation : Behaviour {
+	public static class AudioListener { public static float volume = 1; }
+	public class Animation : Component {
 		public string clip;
 		public void Play(string animation) => clip = animation;
 	}
@@ -197,7 +196,7 @@ namespace UnityEngine {
 	public enum KeyCode { None, Space }
 
 	public static class Input {
-		public static bool GetKey(KeyCode key) => key != KeyCode.None && Engine.key == key;
+		public static bool GetKey(KeyCode key) => Engine.key == key;
 	}
 
 	public static class Screen {
