@@ -229,14 +229,14 @@ public class carselection : MonoBehaviour {
 			
 			isDisabled = false;
 			
-			iTween.MoveTo (GameObject.Find ("purchasewindow"),iTween.Hash ("y",11,"time",0.5,"eastype",iTween.EaseType.linear,"oncomplete","windowCancel","oncompletetarget",Camera.main.gameObject));
+			iTween.MoveTo (GameObject.Find ("purchasewindow"),iTween.Hash ("y",11,"time",0.5,"easetype",iTween.EaseType.linear,"oncomplete","windowCancel","oncompletetarget",Camera.main.gameObject));
 
 		}
 		else if (ColName == "btncancel")
 		{
 			isDisabled = false;
 			
-			iTween.MoveTo (GameObject.Find ("purchasewindow"),iTween.Hash ("y",11,"time",0.5,"eastype",iTween.EaseType.linear,"oncomplete","windowCancel","oncompletetarget",Camera.main.gameObject));
+			iTween.MoveTo (GameObject.Find ("purchasewindow"),iTween.Hash ("y",11,"time",0.5,"easetype",iTween.EaseType.linear,"oncomplete","windowCancel","oncompletetarget",Camera.main.gameObject));
 			
 			iTween.MoveTo (carLocked,iTween.Hash ("y",0,"time",0.7,"easetype",iTween.EaseType.linear));
 			iTween.MoveTo (btnUnlock,iTween.Hash ("y",-2.8,"time",0.7,"easetype",iTween.EaseType.linear));
@@ -245,7 +245,7 @@ public class carselection : MonoBehaviour {
 		{
 			isDisabled = false;
 			
-			iTween.MoveTo (GameObject.Find ("purchasemessage"),iTween.Hash ("y",11,"time",0.5,"eastype",iTween.EaseType.linear,"oncomplete","windowCancel","oncompletetarget",Camera.main.gameObject));
+			iTween.MoveTo (GameObject.Find ("purchasemessage"),iTween.Hash ("y",11,"time",0.5,"easetype",iTween.EaseType.linear,"oncomplete","windowCancel","oncompletetarget",Camera.main.gameObject));
 			
 			iTween.MoveTo (carLocked,iTween.Hash ("y",0,"time",0.7,"easetype",iTween.EaseType.linear));
 			iTween.MoveTo (btnUnlock,iTween.Hash ("y",-2.8,"time",0.7,"easetype",iTween.EaseType.linear));
@@ -324,7 +324,7 @@ public class carselection : MonoBehaviour {
 			// unlock: 400".
 			if(PlayerPrefs.GetInt ("TotalScore") < int.Parse(CommonFunctions.getGameDictionaryData (cars[currentCar].name + "unlockvalue")))
 			{
-				iTween.MoveTo (GameObject.Find ("purchasemessage"),iTween.Hash ("y",0,"time",0.5,"eastype",iTween.EaseType.easeOutBack));
+				iTween.MoveTo (GameObject.Find ("purchasemessage"),iTween.Hash ("y",0,"time",0.5,"easetype",iTween.EaseType.easeOutBack));
 			}
 			else
 			{
@@ -335,7 +335,7 @@ public class carselection : MonoBehaviour {
 				int scoreAfterUnlock = PlayerPrefs.GetInt ("TotalScore")-int.Parse(CommonFunctions.getGameDictionaryData (cars[currentCar].name + "unlockvalue"));
 				texttoshow = GameObject.Find ("purchasewindow/pointsafterunlock").GetComponentInChildren <TextMesh>();
 				texttoshow.text = "Points after unlock: "+scoreAfterUnlock.ToString ();
-				iTween.MoveTo (GameObject.Find ("purchasewindow"),iTween.Hash ("y",0,"time",0.5,"eastype",iTween.EaseType.easeOutBack));
+				iTween.MoveTo (GameObject.Find ("purchasewindow"),iTween.Hash ("y",0,"time",0.5,"easetype",iTween.EaseType.easeOutBack));
 			}
 			
 			iTween.MoveTo (carLocked,iTween.Hash ("y",8,"time",0.3,"easetype",iTween.EaseType.linear));
