@@ -76,36 +76,36 @@ public class carselection : MonoBehaviour {
 		goMainBg = GameObject.Find ("mainbg");
 		
 		// The background scale and button positions are tuned per screen width. Any width not
-		// listed falls to the last branch. 1562125f/1000000 is 1.562125.
+		// listed falls to the last branch.
 		if(Screen.width == 480){
-				goMainBg.transform.localScale = new Vector3((float) 2.4,1,1562125f/1000000);
-				GameObject.Find ("buttonback").transform.position = new Vector3((float) -7.18,(float) 4.85,8);
-				GameObject.Find ("buttonnext").transform.position = new Vector3((float) 7.8,0,9);
-				GameObject.Find ("buttonprev").transform.position = new Vector3((float) -7.8 ,0,9);
+				goMainBg.transform.localScale = new Vector3(2.4f,1,1.562125f);
+				GameObject.Find ("buttonback").transform.position = new Vector3(-7.18f,4.85f,8);
+				GameObject.Find ("buttonnext").transform.position = new Vector3(7.8f,0,9);
+				GameObject.Find ("buttonprev").transform.position = new Vector3(-7.8f ,0,9);
 			}
 			else if (Screen.width == 800 || Screen.width == 854){
-				goMainBg.transform.localScale = new Vector3((float) 2.5,1,1562125f/1000000);
-				GameObject.Find ("buttonback").transform.position = new Vector3((float) -8.2,(float) 4.85,8);
-				GameObject.Find ("buttonnext").transform.position = new Vector3((float) 8.8,0,9);
-				GameObject.Find ("buttonprev").transform.position = new Vector3((float) -8.8 ,0,9);
+				goMainBg.transform.localScale = new Vector3(2.5f,1,1.562125f);
+				GameObject.Find ("buttonback").transform.position = new Vector3(-8.2f,4.85f,8);
+				GameObject.Find ("buttonnext").transform.position = new Vector3(8.8f,0,9);
+				GameObject.Find ("buttonprev").transform.position = new Vector3(-8.8f ,0,9);
 			}
 			else if (Screen.width == 1024){
-				goMainBg.transform.localScale = new Vector3((float) 3,1,1562125f/1000000);
-				GameObject.Find ("buttonback").transform.position = new Vector3((float) -8.2,(float) 4.85,8);
-				GameObject.Find ("buttonnext").transform.position = new Vector3((float) 8.8,0,9);
-				GameObject.Find ("buttonprev").transform.position = new Vector3((float) -8.8 ,0,9);
+				goMainBg.transform.localScale = new Vector3(3,1,1.562125f);
+				GameObject.Find ("buttonback").transform.position = new Vector3(-8.2f,4.85f,8);
+				GameObject.Find ("buttonnext").transform.position = new Vector3(8.8f,0,9);
+				GameObject.Find ("buttonprev").transform.position = new Vector3(-8.8f ,0,9);
 			}
 			else if (Screen.width == 1280){
-		    	goMainBg.transform.localScale = new Vector3((float) 3,1,1562125f/1000000);
-				GameObject.Find ("buttonback").transform.position = new Vector3((float) -7.88,(float) 4.85,8);
-				GameObject.Find ("buttonnext").transform.position = new Vector3((float) 8.25,0,9);
-				GameObject.Find ("buttonprev").transform.position = new Vector3((float) -8.25 ,0,9);
+		    	goMainBg.transform.localScale = new Vector3(3,1,1.562125f);
+				GameObject.Find ("buttonback").transform.position = new Vector3(-7.88f,4.85f,8);
+				GameObject.Find ("buttonnext").transform.position = new Vector3(8.25f,0,9);
+				GameObject.Find ("buttonprev").transform.position = new Vector3(-8.25f ,0,9);
 			}
 			else{
 				goMainBg.transform.localScale = new Vector3(4,1,1.75f);
-				GameObject.Find ("buttonback").transform.position = new Vector3((float) -7.34,(float) 4.85,8);
-				GameObject.Find ("buttonnext").transform.position = new Vector3((float) 8.25,0,9);
-				GameObject.Find ("buttonprev").transform.position = new Vector3((float) -8.25 ,0,9);
+				GameObject.Find ("buttonback").transform.position = new Vector3(-7.34f,4.85f,8);
+				GameObject.Find ("buttonnext").transform.position = new Vector3(8.25f,0,9);
+				GameObject.Find ("buttonprev").transform.position = new Vector3(-8.25f ,0,9);
 			}
 		carLocked = GameObject.Find ("lock");
 		btnUnlock = GameObject.Find ("unlock");
@@ -122,7 +122,7 @@ public class carselection : MonoBehaviour {
 			// then slides them in from the same side the next button pushes cars out to.
 			for (int i=0; i<carCount; i++) {
 				cars[i].transform.localPosition = new Vector3(-25,0,9);
-				cars[i].transform.localScale = new Vector3((float)0.3f,(float)0.3f,1);
+				cars[i].transform.localScale = new Vector3(0.3f,0.3f,1);
 			}
 		}
 		 
