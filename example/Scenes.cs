@@ -99,7 +99,7 @@ public static class Scenes {
 	static void Race() {
 		carscript.isGameOver = carscript.isLevelCleared = gameplayUI.isGamePaused = false;
 		carscript.carInitialSpeed = 5;
-		createtrack.cntEnvObjects = createtrack.totalTrafficVehicles = createtrack.cntRaodPatch = 1;
+		createtrack.cntEnvObjects = createtrack.totalTrafficVehicles = createtrack.cntRoadPatch = 1;
 		GameObject car = Obj("playercar");
 		Obj("wheelfront", car, 0, 0, -1).AddComponent<rotatewheel>().rotationSide = "forward";
 		Obj("wheelside", car, 1, 0, 0).AddComponent<rotatewheel>().rotationSide = "right";

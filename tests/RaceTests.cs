@@ -129,7 +129,7 @@ public class RaceTests : HostTest {
 	public void A_road_patch_past_the_camera_lowers_the_count_once() {
 		Host.Open("city");
 		Assert.Null(All("roadpatch"));
-		Assert.Equal(0, createtrack.cntRaodPatch);
+		Assert.Equal(0, createtrack.cntRoadPatch);
 	}
 
 	[Fact]

@@ -24,7 +24,7 @@ public class carselection : MonoBehaviour {
 	private int carCount;
 	
 	// bunch of renderers & text mesh variables
-	private TextMesh handlingValu;
+	private TextMesh handlingValue;
 	private TextMesh speedValue;
 	private TextMesh unlockValue;
 	public ObserverCollider [] allColliders;
@@ -126,11 +126,11 @@ public class carselection : MonoBehaviour {
 			}
 		}
 		 
-		handlingValu = GameObject.Find (cars[currentCar].name+"/handlingvalue").GetComponentInChildren <TextMesh>();
+		handlingValue = GameObject.Find (cars[currentCar].name+"/handlingvalue").GetComponentInChildren <TextMesh>();
 		speedValue = GameObject.Find (cars[currentCar].name+"/speedvalue").GetComponentInChildren <TextMesh>();
 		unlockValue = GameObject.Find (cars[currentCar].name+"/unlockvalue").GetComponentInChildren <TextMesh>();
 		 
-		handlingValu.text = CommonFunctions.getGameDictionaryData (cars[currentCar].name + "handling");
+		handlingValue.text = CommonFunctions.getGameDictionaryData (cars[currentCar].name + "handling");
 		// The stored speed is shown doubled; a stored "45" displays as "90". int.Parse throws if
 		// the dictionary value is not a whole number.
 		speedValue.text = (int.Parse(CommonFunctions.getGameDictionaryData (cars[currentCar].name + "speed"))*2).ToString ();
@@ -377,7 +377,7 @@ public class carselection : MonoBehaviour {
 		iTween.MoveTo(cars[carNumber], iTween.Hash("x",0,"time",0.5,"easetype", iTween.EaseType.easeOutBack, "oncomplete","AnimationFinished","oncompletetarget",Camera.main.gameObject));
 		iTween.ScaleTo (cars[carNumber],iTween.Hash ("x",1,"y",1,"time",0.5,"easetype",iTween.EaseType.linear));
 		
-		handlingValu = GameObject.Find (carName+"/handlingvalue").GetComponentInChildren <TextMesh>();
+		handlingValue = GameObject.Find (carName+"/handlingvalue").GetComponentInChildren <TextMesh>();
 		speedValue = GameObject.Find (carName+"/speedvalue").GetComponentInChildren <TextMesh>();
 		unlockValue = GameObject.Find (cars[currentCar].name+"/unlockvalue").GetComponentInChildren <TextMesh>();
 		
@@ -389,7 +389,7 @@ public class carselection : MonoBehaviour {
 		}
 		
 		// thich car value then show its text on the side
-		handlingValu.text = CommonFunctions.getGameDictionaryData (carName + "handling");
+		handlingValue.text = CommonFunctions.getGameDictionaryData (carName + "handling");
 		// Same doubling as in Start, so the shown speed stays consistent between the first car and
 		// browsed cars.
 		speedValue.text = (int.Parse(CommonFunctions.getGameDictionaryData (cars[currentCar].name + "speed"))*2).ToString ();

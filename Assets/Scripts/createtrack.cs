@@ -7,5 +7,5 @@ using UnityEngine;
 public class createtrack : MonoBehaviour {
 	public static int cntEnvObjects;
 	public static int totalTrafficVehicles;
-	public static int cntRaodPatch;
+	public static int cntRoadPatch;
 }

@@ -12,7 +12,7 @@ public class removetrack : MonoBehaviour {
 		// Once the patch is 300 units past the camera, the patch count is lowered and the patch
 		// removed.
 		if(transform.position.z >= Camera.main.transform.position.z + 300){
-			createtrack.cntRaodPatch--;
+			createtrack.cntRoadPatch--;
 			Destroy(gameObject);
 		}
 	}
