@@ -113,11 +113,10 @@ public class carselection : MonoBehaviour {
 		isAnimationPlaying = true;
 
 		if (PlayerPrefs.HasKey ("selectedCar")) {
-			string tmpcarname = PlayerPrefs.GetString ("selectedCar");
 			// Resume on the last chosen car. Its index comes from the saved name via
 			// getLevelNumber with 9. carCount and currentCar are kept equal from here on, and
 			// prevCar is always the neighbour being moved out.
-			currentCar = carCount = CommonFunctions.getLevelNumber (tmpcarname,9);
+			currentCar = carCount = CommonFunctions.getLevelNumber (PlayerPrefs.GetString ("selectedCar"),9);
 			// Cars before the resumed one are parked at x=-25 and scaled to 0.3. Pressing prev
 			// then slides them in from the same side the next button pushes cars out to.
 			for (int i=0; i<carCount; i++) {
