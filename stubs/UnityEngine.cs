@@ -203,6 +203,10 @@ namespace UnityEngine {
 		public static int width = 800, height = 480, sleepTimeout;
 	}
 
+	public static class SleepTimeout {
+		public const int NeverSleep = -1;
+	}
+
 	public static class Time {
 		public static float deltaTime => 0.02f;
 		public static float time => Engine.frame * deltaTime;

@@ -45,14 +45,13 @@ public class mainmenu : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        // -1 is SleepTimeout.NeverSleep, which keeps the screen on while the menu is open.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         if (gameplayUI.isToMenu) {
             gameplayUI.isToMenu = false;
         }
         CommonFunctions.LoadAds();
 
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         buttonClick = GameObject.Find("sounds/buttonclick").GetComponent<AudioSource>();
         bgsound = GameObject.Find("bgsound").GetComponent<AudioSource>();
         vroom = GameObject.Find("sounds/vroom").GetComponent<AudioSource>();
